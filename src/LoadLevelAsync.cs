@@ -1,0 +1,20 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LoadLevelAsync : MonoBehaviour {
+
+	public void LoadLevelAsyncFunc (int index) {
+        StartCoroutine(LoadLevel(index));
+    }
+
+    private IEnumerator LoadLevel(int thisindex)
+    {
+        // LoadSceneAsync replaces every open scene once loading ends, since no additive mode is
+        // passed.
+        AsyncOperation LevelLoading = SceneManager.LoadSceneAsync(thisindex);
+        yield return null;
+        
+    }
+}
