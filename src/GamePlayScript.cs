@@ -570,11 +570,12 @@ public class GamePlayScript : MonoBehaviour
         if (DataSaving.ModeSelectorIndex == 0)
         {
 
-            // Progress is saved only when the cleared level is the furthest one unlocked.
+            // Progress is saved, with DataSaving's copy kept in step for a chained next level, only
+            // when the cleared level is the furthest one unlocked.
             // Replaying an earlier level does not advance the stored value.
             if (DataSaving.LevelBtnIndex >= DataSaving.forestLevelData)
             {
-                PlayerPrefs.SetInt("forestLevelData", DataSaving.forestLevelData + 1);
+                PlayerPrefs.SetInt("forestLevelData", ++DataSaving.forestLevelData);
             }
 
             // The next level is chosen by bumping the index before reloading the gameplay scene.
@@ -588,7 +589,7 @@ public class GamePlayScript : MonoBehaviour
 
             if (DataSaving.LevelBtnIndex >= DataSaving.amazonLevelData)
             {
-                PlayerPrefs.SetInt("amazonLevelData", DataSaving.amazonLevelData + 1);
+                PlayerPrefs.SetInt("amazonLevelData", ++DataSaving.amazonLevelData);
             }
             DataSaving.LevelBtnIndex += 1;
 
@@ -600,7 +601,7 @@ public class GamePlayScript : MonoBehaviour
 
             if (DataSaving.LevelBtnIndex >= DataSaving.snowLevelData)
             {
-                PlayerPrefs.SetInt("snowLevelData", DataSaving.snowLevelData + 1);
+                PlayerPrefs.SetInt("snowLevelData", ++DataSaving.snowLevelData);
             }
             DataSaving.LevelBtnIndex += 1;
 

@@ -137,7 +137,7 @@ public class MainMenuScript : MonoBehaviour
     if ((PlayerPrefs.GetInt("GrandScore") >= 1000
       && PlayerPrefs.GetInt("GrandScore") <= 1020)
       || (PlayerPrefs.GetInt("GrandScore") >= 2000 && PlayerPrefs.GetInt("GrandScore") <= 2020)
-      || (PlayerPrefs.GetInt("GrandScore") == 3500 && PlayerPrefs.GetInt("GrandScore") <= 3020))
+      || (PlayerPrefs.GetInt("GrandScore") >= 3500 && PlayerPrefs.GetInt("GrandScore") <= 3520))
     {
       NewWeaponPanel.SetActive(true);
       NewWeaponPanel.GetComponent<Animator>().SetBool("Open", true);

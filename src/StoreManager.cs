@@ -141,9 +141,9 @@ public class StoreManager : MonoBehaviour
     public void backToMenu()
     {
         GetComponent<AudioSource>().PlayOneShot(ClickFX);
-        // The flag is read by the loading screen; scene 1 is loaded by build index.
+        // The flag is read by the loading screen, scene 2, which clears it and opens the menu.
         LoadingScreenScript.isBackToMenu = true;
-        SceneManager.LoadScene(1);
+        SceneManager.LoadScene(2);
     }
 
     public void BuyGun()
