@@ -8,21 +8,18 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor, WindowsPlayer, LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
     public enum PlayMode { StopSameLayer, StopAll }
 
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126
+        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14
     }
 
     public class Texture : Object
     {
-        public Texture() { }
-
         public Texture(string name) : base(name) { }
     }
 
@@ -261,8 +258,6 @@ namespace UnityEngine
         List<AnimationState> states = new List<AnimationState>();
 
         public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
-
-        public bool isPlaying { get { return states.Any(s => s.enabled); } }
 
         public void AddClip(AnimationClip clip, string newName)
         {

@@ -141,9 +141,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.deltaTime = FrameTime * Time.timeScale;
-            Time.unscaledDeltaTime = FrameTime;
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             foreach (Behaviour b in Live().Where(b => !b.started).ToList())
             {
                 if (!Runs(b) || b.started) continue;

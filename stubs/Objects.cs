@@ -145,8 +145,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public static GameObject Find(string name)
         {
             return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
@@ -177,8 +175,6 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 
-        public bool CompareTag(string t) { return gameObject.tag == t; }
-
         // Engine components deep-copy their own state here when a hierarchy is instantiated.
         internal virtual void Cloned() { }
     }
@@ -201,8 +197,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
-
         internal override void Cloned()
         {
             awoken = false;
@@ -217,16 +211,12 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, due = Time.time + time });
         }
 
-        public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.owner == (object)this); }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             Engine.Pending p = new Engine.Pending { owner = this, routine = routine };
             Engine.Step(p);
             return new Coroutine();
         }
-
-        public void StopAllCoroutines() { Engine.routines.RemoveAll(p => p.owner == (object)this); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -281,15 +271,11 @@ namespace UnityEngine
 
         public Vector3 right { get { return rotation * Vector3.right; } }
 
-        public Vector3 up { get { return rotation * Vector3.up; } }
-
         public void Rotate(Vector3 eulers) { localRot = localRot * Quaternion.Euler(eulers); }
 
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
         public void Translate(Vector3 translation) { position += rotation * translation; }
-
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
         public void LookAt(Transform target) { LookAt(target.position); }
 
@@ -321,10 +307,6 @@ namespace UnityEngine
 
         public Transform root { get { return parentT == null ? this : parentT.root; } }
 
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
-
         public Transform Find(string path)
         {
             Transform t = this;
@@ -347,7 +329,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
 }

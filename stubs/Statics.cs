@@ -29,19 +29,16 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime;
-        public static float unscaledDeltaTime;
         public static float time;
         public static float fixedDeltaTime = 0.02f;
         public static float maximumDeltaTime = 1f / 3f;
-        public static int frameCount;
 
         internal static void Reset()
         {
             timeScale = 1f;
-            deltaTime = unscaledDeltaTime = time = 0f;
+            deltaTime = time = 0f;
             fixedDeltaTime = 0.02f;
             maximumDeltaTime = 1f / 3f;
-            frameCount = 0;
         }
     }
 
@@ -56,8 +53,6 @@ namespace UnityEngine
         public static Touch[] touches { get { return Engine.Touches.ToArray(); } }
 
         public static int touchCount { get { return Engine.Touches.Count; } }
-
-        public static Touch GetTouch(int index) { return Engine.Touches[index]; }
 
         public static float GetAxis(string axisName) { float v; return Engine.Axes.TryGetValue(axisName, out v) ? v : 0f; }
 
@@ -98,8 +93,6 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone;
-        public float progress;
     }
 
     public static class PlayerPrefs
@@ -149,11 +142,7 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) { Set(key, value ?? string.Empty); }
 
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-
         public static void DeleteAll() { values.Clear(); }
-
-        public static void Save() { }
     }
 
     public static class Resources
