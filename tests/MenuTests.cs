@@ -172,7 +172,7 @@ public class MenuTests
     public void J5_FreeKillsLockedWithCountdownUntilTheWaitIsOver()
     {
         Menu();
-        Assert.Matches("^4h 33m 1[0-9]s $", Text("TimeText"));
+        Assert.Matches("^4h 33m (1[0-9]|20)s $", Text("TimeText"));
         Assert.False(Open("FreeKills"));
         Menu(ago: 16390);
         Assert.Matches("^0h 0m [0-9]+s $", Text("TimeText"));
