@@ -15,13 +15,16 @@ public static class Commands
     static int shownClips;
     static int shownAds;
 
-    // Registers the scenes and loads the first one, as the device starts the game.
+    // Registers the scenes, loads the first one and runs its first frame, as the device starts
+    // the game.
     public static bool Start(string scene)
     {
         Scenes.Register();
         shownClips = 0;
         shownAds = 0;
-        return Engine.Load(scene);
+        if (!Engine.Load(scene)) return false;
+        Engine.Frame();
+        return true;
     }
 
     public static void Run(string line, TextWriter output)

@@ -31,9 +31,9 @@ public class HeliTests
     [Fact]
     public void J15_StartSpinUpClimbSprayDescendAndTiltSteer()
     {
-        Boot("gunshipbattlescene1");
+        Boot("gunshipbattlescene1", () => Engine.Acceleration = new Vector3(0.2f, 0f, -1f));
         Transform heli = Heli();
-        Run("tilt 0.2 0 -1", Start, Climb + "1");
+        Run(Start, Climb + "1");
         Assert.Equal(1.5f, heli.position.y);
         Run("wait 6");
         Assert.Equal(Vector3.up * 1.5f, heli.position);
@@ -170,8 +170,6 @@ public class HeliTests
     public void J22_TestTintsCockpitGlassWhiteSeeThrough()
     {
         Boot("gunshipbattlescene1");
-        Assert.Contains("CockpitGlass  (0.00, 1.50, 2.00)  color RGBA(1.000, 1.000, 1.000, 1.000)", Show());
-        Run("wait 0.1");
         Assert.Contains("CockpitGlass  (0.00, 1.50, 2.00)  color RGBA(1.000, 1.000, 1.000, 0.300)", Show());
     }
 
