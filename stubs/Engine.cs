@@ -131,10 +131,7 @@ namespace UnityEngine
             building = true;
             try { s.build(); }
             finally { building = false; }
-            foreach (GameObject go in objects.Except(before).ToList())
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.components.ToList())
-                        Awaken(c);
+            AwakenAll(objects.Except(before).Where(g => g.activeInHierarchy));
             return true;
         }
 
@@ -249,7 +246,7 @@ namespace UnityEngine
         internal static void ActivationChanged(GameObject go, bool nowActive)
         {
             if (building || go.asset) return;
-            foreach (GameObject g in Tree(go).Where(g => g.active).ToList())
+            foreach (GameObject g in Tree(go, true))
                 foreach (Behaviour b in g.components.OfType<Behaviour>().ToList())
                 {
                     if (nowActive && !b.awoken) Awaken(b);
@@ -257,12 +254,20 @@ namespace UnityEngine
                 }
         }
 
-        // The object and every object under it, parents first.
-        static List<GameObject> Tree(GameObject go)
+        // The object and every object under it, parents first; with active, only the children
+        // (and theirs) that are switched on.
+        static List<GameObject> Tree(GameObject go, bool active = false)
         {
             List<GameObject> all = new List<GameObject> { go };
-            foreach (Transform child in go.transform.children) all.AddRange(Tree(child.gameObject));
+            foreach (Transform child in go.transform.children)
+                if (!active || child.gameObject.active) all.AddRange(Tree(child.gameObject, active));
             return all;
+        }
+
+        static void AwakenAll(IEnumerable<GameObject> gos)
+        {
+            foreach (GameObject go in gos.ToList())
+                foreach (Component c in go.components.ToList()) Awaken(c);
         }
 
         internal static void Step(Pending p)
@@ -324,9 +329,7 @@ namespace UnityEngine
             copy.transform.rotation = rotation ?? source.transform.rotation;
             foreach (Object o in map.Values)
                 if (o is Component c) Remap(c, map);
-            if (!building && copy.activeInHierarchy)
-                foreach (GameObject g in Tree(copy).Where(g => g.activeInHierarchy))
-                    foreach (Component c in g.components.ToList()) Awaken(c);
+            if (!building && copy.activeInHierarchy) AwakenAll(Tree(copy, true));
             return original is GameObject ? copy : map[original];
         }
 
