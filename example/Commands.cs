@@ -47,6 +47,8 @@ public static class Commands
                 case "show": Show(output); break;
                 default: throw new ArgumentException("unknown command '" + w[0] + "'");
             }
+            // No input reaches a scene before its first frame, as on the device.
+            if (Engine.SceneLoaded) Engine.Frame();
         }
         catch (ArgumentException ex)
         {

@@ -349,6 +349,7 @@ public class MainMenuScript : MonoBehaviour
     {
       freeKillsObj.SetActive(true);
     }
+    timeText.enabled = true;
     
   }
 

@@ -41,6 +41,8 @@ namespace UnityEngine
 
         public static int SceneIndex = -1;
         public static string SceneName = string.Empty;
+        // True when the last frame ended by loading a scene whose first frame has not run yet.
+        public static bool SceneLoaded;
 
         // Input fed by the example for the next frame.
         public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
@@ -137,6 +139,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            SceneLoaded = false;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             foreach (Behaviour b in Live().Where(b => !b.started).ToList())
@@ -169,7 +172,7 @@ namespace UnityEngine
             {
                 Scene s = pendingScene;
                 pendingScene = null;
-                Load(s.index.ToString());
+                SceneLoaded = Load(s.index.ToString());
             }
         }
 

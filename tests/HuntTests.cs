@@ -100,7 +100,7 @@ public class HuntTests
         Assert.True(Active("CompletePanel"));
         Run("click Next", "wait 1.5");
         Assert.Equal("HUNT DOWN 1 DEER WITH TORSO SHOT", Inner("ObjectivePanel"));
-        Run("click PauseButton", "click PauseMenu", "wait 0.1", "click Play", "click Forest");
+        Run("click PauseButton", "click PauseMenu", "click Play", "click Forest");
         Assert.Equal(2, PlayerPrefs.GetInt("forestLevelData"));
         Assert.True(Get<Button>("Level3").interactable);
         Assert.False(Get<Button>("Level4").interactable);

@@ -132,7 +132,7 @@ public class MenuTests
         Run("click Play", "click Forest");
         Assert.True(Active("LevelPanel") && !Active("ModeSelector"));
         Run("click LevelBack");
-        Assert.True(Active("PlayPanel") && Active("FreeKills") && !Active("LevelPanel"));
+        Assert.True(Active("PlayPanel") && Active("FreeKills") && !Active("LevelPanel") && Get<Text>("TimeText").enabled);
         string shown = Run("click Play", "click Forest", "click Level1", "show");
         Assert.Contains("scene 2 Loading", shown);
         Assert.Contains("HUNT DOWN THE RARE BROWN DEER", shown);
