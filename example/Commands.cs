@@ -48,7 +48,7 @@ public static class Commands
                 default: throw new ArgumentException("unknown command '" + w[0] + "'");
             }
             // No input reaches a scene before its first frame, as on the device.
-            if (Engine.SceneLoaded) Engine.Frame();
+            while (Engine.SceneLoaded) Engine.Frame();
         }
         catch (ArgumentException ex)
         {

@@ -254,7 +254,7 @@ public class MenuTests
         Menu();
         Run("click Store", "wait 1.2");
         Assert.Equal(3, Application.loadedLevel);
-        Run("click StoreBack", "wait 0.5", "click Play", "click Forest", "click Level1", "wait 1.2");
+        Run("click StoreBack", "click Play", "click Forest", "click Level1", "wait 1.2");
         Assert.Equal(4, Application.loadedLevel);
     }
 }
