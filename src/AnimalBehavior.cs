@@ -147,6 +147,7 @@ public class AnimalBehavior : MonoBehaviour {
 				// Assumes currentAnimation is already set; Start leaves it null until the first
 				// Update picks a clip.
 				GetComponent<Animation>()[currentAnimation].speed = 0f;
+				stopped = true;
 			}
 			
 			transform.position = stopPosition;
@@ -440,7 +441,7 @@ public class AnimalBehavior : MonoBehaviour {
 				if ( headShot && bodyShot )
 				{
 					GamePlayScript.targetNumber++;
-					PlayerPrefs.SetInt("HighScore", PlayerPrefs.GetInt("HighScore") + 50);
+					DataSaving.currentScore += 50;
 					PlayerPrefs.SetInt("GrandScore", PlayerPrefs.GetInt("GrandScore") + 50);
 				}
 				else if ( !headShot && bodyShot )
@@ -507,8 +508,9 @@ public class AnimalBehavior : MonoBehaviour {
 		newText.GetComponent<Text>().text = shot;
 		newText.transform.SetParent(canvas.transform);
 		
-		// Runs on every hit, fatal or not, so a non-fatal hit also lowers the remaining count.
-		GamePlayScript.targetLength--;
+		// Only the fatal hit lowers the remaining count; a hurt animal counts when it dies or escapes.
+		if ( health <= 0 )
+			GamePlayScript.targetLength--;
 		Destroy(newText, 1.5f);
 		
 	}

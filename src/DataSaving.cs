@@ -20,6 +20,7 @@ public class DataSaving : MonoBehaviour {
 	public static bool isFreeKills;
 	public static int freeKillsMissionActive;
 	public static int  gunIndex;
+	private static DataSaving kept;
 	// Use this for initialization
 	void Awake () {
 		
@@ -30,7 +31,12 @@ public class DataSaving : MonoBehaviour {
 		DataSaving.ModeSelectorIndex = 0; // 0 for normal modeller 1 for practice mode 
 		getGunData = PlayerPrefs.GetInt("Gun");
 		
-		
+		// Only the first copy lives on; one that a later load of the menu brings goes again.
+		if (kept != null && kept != this) {
+			Destroy(gameObject);
+			return;
+		}
+		kept = this;
 		DontDestroyOnLoad(this.gameObject);
 	}
 }

@@ -381,11 +381,11 @@ public class GamePlayScript : MonoBehaviour
                 {
                     RandomVal = UnityEngine.Random.Range(0, DeerSpawnPoints.Length);
                     randTarget = UnityEngine.Random.Range(0, 1);
-                    Instantiate(KillsfreeDeers[0], DeerSpawnPoints[RandomVal].position, DeerSpawnPoints[RandomVal].rotation);
-                    KillsfreeDeers[0].GetComponent<NavMeshAgent>().enabled = true;
+                    GameObject go = Instantiate(KillsfreeDeers[0], DeerSpawnPoints[RandomVal].position, DeerSpawnPoints[RandomVal].rotation) as GameObject;
+                    go.GetComponent<NavMeshAgent>().enabled = true;
                     RandomVal = UnityEngine.Random.Range(0, DeerSpawnPoints.Length);
-                    Instantiate(KillsfreeDeers[1], DeerSpawnPoints[RandomVal].position, DeerSpawnPoints[RandomVal].rotation);
-                    KillsfreeDeers[1].GetComponent<AnimalBehavior>().thisIsTarget = true;
+                    GameObject go1 = Instantiate(KillsfreeDeers[1], DeerSpawnPoints[RandomVal].position, DeerSpawnPoints[RandomVal].rotation) as GameObject;
+                    go1.GetComponent<AnimalBehavior>().thisIsTarget = true;
                     targetLength += 1;
                     currentTime = 0;
                 }
@@ -458,7 +458,8 @@ public class GamePlayScript : MonoBehaviour
         }
         else if (pause == true)
         {
-            GetComponent<AudioSource>().PlayOneShot(clickFX);
+            if (!PausePanel.activeSelf)
+                GetComponent<AudioSource>().PlayOneShot(clickFX);
             GamePaused();
         }
 

@@ -248,21 +248,20 @@ public class HeliController : MonoBehaviour
                 }
             }
 
-            if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && !Pause.p)
+            if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
-                // A finger lifted outside its button is already released by the moved check above,
-                // so only lifts inside the button need handling here.
-                if (RectForward.Contains(touchPos) && forwardFID == touch.fingerId)
+                // A finger that lifts frees its button wherever it is, also while paused.
+                if (forwardFID == touch.fingerId)
                 {
                     forwardFID = -1;
                     RectForward = RectForwardN;
                 }
-                if (RectBack.Contains(touchPos) && backFID == touch.fingerId)
+                if (backFID == touch.fingerId)
                 {
                     backFID = -1;
                     RectBack = RectBackN;
                 }
-                if (RectWater.Contains(touchPos) && waterFID == touch.fingerId)
+                if (waterFID == touch.fingerId)
                 {
                     waterFID = -1;
                     RectWater = RectWaterN;

@@ -232,6 +232,8 @@ public class LoadingScreenScript : MonoBehaviour
         objectivesText.SetActive(false);
         isBackToMenu = false;
         load = false;
+        // Switched off so Start and Update never ask for a mission or the store as well.
+        enabled = false;
         this.LoadLevelAsync.LoadLevelAsyncFunc(1);
     }
 }

@@ -149,10 +149,10 @@ public class SniperBulletACam : MonoBehaviour {
                 }
                 
             }
-            previousPos = transform.position;
             
 
         }
+        previousPos = transform.position;
         
 	}
 

@@ -42,11 +42,12 @@ public class StoreManager : MonoBehaviour
         gunPrices[2] = 3500;
 
 
-        // Every gun up to and including the saved "Gun" index counts as unlocked. With no saved
-        // key GetInt returns 0, so gun 0 is always unlocked.
-        for (int i = 0; i <= PlayerPrefs.GetInt("Gun"); i++)
+        // Every gun saved as bought counts as unlocked, and so does the saved "Gun", which only an
+        // unlocked gun can be. With no saved key GetInt returns 0, so gun 0 is always unlocked.
+        PlayerPrefs.SetInt("GunBought" + PlayerPrefs.GetInt("Gun"), 1);
+        for (int i = 0; i < gunsModels.Length; i++)
         {
-            isLockUnlock[i] = true;
+            isLockUnlock[i] = PlayerPrefs.GetInt("GunBought" + i) == 1;
         }
 
         if (purchasePanel != null)
@@ -157,7 +158,7 @@ public class StoreManager : MonoBehaviour
 
     public void selectGun()
     {
-        // On the next load, Awake unlocks every gun up to this index.
+        // The hunt shows this gun; each bought gun stays unlocked by its own key.
         PlayerPrefs.SetInt("Gun", DataSaving.gunIndex);
         print(PlayerPrefs.GetInt("Gun"));
         GetComponent<AudioSource>().PlayOneShot(ClickFX);
@@ -171,8 +172,9 @@ public class StoreManager : MonoBehaviour
         {
             PlayerPrefs.SetInt("GrandScore", PlayerPrefs.GetInt("GrandScore") - gunPrices[gunIndexLocal]);
             GrandScore.text = PlayerPrefs.GetInt("GrandScore").ToString();
-            // Saving the bought index keeps it unlocked after a reload.
+            // Saving the bought index selects it, and its own key keeps it unlocked after a reload.
             PlayerPrefs.SetInt("Gun", gunIndexLocal);
+            PlayerPrefs.SetInt("GunBought" + gunIndexLocal, 1);
             // The panel is activated before its Animator receives Open.
             purchasePanel.SetActive(true);
             purchasePanel.GetComponent<Animator>().SetBool("Open", true);
@@ -180,6 +182,7 @@ public class StoreManager : MonoBehaviour
             isLockUnlock[DataSaving.gunIndex] = true;
             lockUnlockImage.enabled = false;
             BuyBtn.SetActive(false);
+            selectbtn.SetActive(true);
             purchasePanel.GetComponentInChildren<Text>().text = "Purchase Successfully !";
             print("You Purchased Gun successfully !");
         }

@@ -12,7 +12,7 @@ public class velocityMinimizer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        GetComponent<Rigidbody>().velocity.Normalize();
+        GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity.normalized;
     }
 
     /// <summary>

@@ -67,7 +67,7 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity;
+        public Vector3 velocity { get; set; }
         public bool useGravity = true;
         public bool isKinematic;
         public RigidbodyConstraints constraints;

@@ -200,6 +200,30 @@ public class HeliTests
         Assert.DoesNotContain("StartButton", Show());
     }
 
+    // One finger, fed frame by frame where a command cannot: down on a button, then lifted.
+    static void Finger(float x, float y, TouchPhase phase)
+    {
+        Engine.Touches.Add(new Touch { fingerId = 0, position = new Vector2(x, y), phase = phase });
+        Engine.Frame();
+        Engine.Touches.Clear();
+    }
+
+    // A finger that slides off and lifts in one frame, or lifts while paused, lets go.
+    [Fact]
+    public void AFingerLiftedOffItsButtonOrWhilePausedLetsGo()
+    {
+        Boot("gunshipbattlescene1");
+        Run(Start, "wait 7", Climb + "1");
+        Finger(170, 170, TouchPhase.Began);
+        Finger(960, 540, TouchPhase.Ended);
+        Assert.Contains("243x243) ClimbButton", Show());
+        Finger(1660, 160, TouchPhase.Began);
+        Run("key Escape");
+        Finger(1660, 160, TouchPhase.Ended);
+        Run("key Escape");
+        Assert.False(Get<ParticleEmitter>("WaterSpray").emit);
+    }
+
     [Fact]
     public void PauseIsBlockedAfterGameOverUntilRestart()
     {

@@ -72,9 +72,10 @@ public class HuntTests
         Assert.Equal(2, A(decoy).state);
         Run("wait 2");
         Assert.Equal("Canvas:Head Shot", Popup());
+        Assert.InRange(Vector3.Distance(GameObject.Find("BloodEffect(Clone)").transform.position, HeadOf(target)), 0f, 2f);
         Assert.Equal(0, A(target).health);
         Assert.Equal(5, A(target).state);
-        Run("wait 1");
+        Run("wait 1.2");
         Assert.Equal(3, A(decoy).state);
         Assert.Null(Popup());
     }
@@ -110,10 +111,10 @@ public class HuntTests
     public void J10_PauseFreezesTheHuntResumeRestoresItAndTheObjectiveReopens()
     {
         Story("Level1");
-        Run("wait 3.5", "click PauseButton");
+        Run("wait 3.5", "show", "click PauseButton");
         string timer = Text("Timer");
         Vector3 at = Deer(true).transform.position;
-        Run("wait 2", Shoot);
+        Assert.Contains("sounds: Click\n", Run("wait 2", Shoot, "show"));
         Assert.True(Active("PausePanel"));
         Assert.Equal(0f, Time.timeScale);
         Assert.False(Gun.allowShoot);
@@ -164,15 +165,17 @@ public class HuntTests
         Assert.Equal(0, PlayerPrefs.GetInt("HeadShots"));
         Run("wait 5.5");
         Assert.Equal(2, Animals());
+        Assert.Equal("BlackBuck(Clone)", Deer(true).name);
         ShootAt(Deer(false), true);
         Run("wait 4");
         Assert.False(Active("ScorePanel"));
-        Run("wait 120");
+        ShootAt(Deer(true), true);
+        Run("wait 124");
         Assert.True(Active("ScorePanel"));
-        Assert.Equal("1", Text("Kills"));
-        Assert.Equal("1", Text("HeadShots"));
-        Assert.Equal("30", Text("HighScore"));
-        Assert.Equal(10, PlayerPrefs.GetInt("GrandScore"));
+        Assert.Equal("2", Text("Kills"));
+        Assert.Equal("2", Text("HeadShots"));
+        Assert.Equal("60", Text("HighScore"));
+        Assert.Equal(60, PlayerPrefs.GetInt("GrandScore"));
         Assert.Equal(0f, Time.timeScale);
     }
 
@@ -271,6 +274,7 @@ public class HuntTests
         Assert.Equal("Canvas:Body Shot", Popup());
         Assert.Equal(40, A(target).health);
         Assert.Equal(1, GamePlayScript.targetNumber);
+        Assert.Equal(1, GamePlayScript.targetLength);
         Assert.Contains("DeerCry", Run("wait 3", "show"));
         Assert.Equal(3, A(target).state);
         Assert.False(Active("CompletePanel") || Active("GameOverPanel"));

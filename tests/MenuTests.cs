@@ -232,6 +232,23 @@ public class MenuTests
         Assert.Equal(0, PlayerPrefs.GetInt("Gun"));
         Run("click StoreBack", "wait 0.5");
         Assert.Equal(1, Application.loadedLevel);
+        Run("click CloseInfo", "click Store", "wait 1.5", "click Next");
+        Assert.True(Active("Select") && !Active("Buy"));
+    }
+
+    // Each gun bought unlocks itself alone: gun 2 first leaves gun 1 locked, gun 1 then keeps gun 2.
+    [Fact]
+    public void J7_EachBoughtGunUnlocksOnlyItself()
+    {
+        Menu(() => PlayerPrefs.SetInt("GrandScore", 5500));
+        string[] reopen = { "click StoreBack", "wait 0.5", "click Store", "wait 1.5", "click Next" };
+        Run("click Store", "wait 1.5", "click Next", "click Next", "click Buy");
+        Run(reopen);
+        Assert.True(Active("Buy") && !Active("Select"));
+        Run("click Buy");
+        Run(reopen);
+        Run("click Next");
+        Assert.True(Active("Select") && !Active("Buy"));
     }
 
     [Fact]
