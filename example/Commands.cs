@@ -105,7 +105,7 @@ public static class Commands
         Feed(at, Vector2.zero, TouchPhase.Ended);
     }
 
-    static void Feed(Vector2 position, Vector2 delta, TouchPhase phase)
+    public static void Feed(Vector2 position, Vector2 delta, TouchPhase phase)
     {
         Engine.Touches.Add(new Touch { fingerId = 0, position = position, deltaPosition = delta, phase = phase });
         Engine.Frame();

@@ -201,12 +201,7 @@ public class HeliTests
     }
 
     // One finger, fed frame by frame where a command cannot: down on a button, then lifted.
-    static void Finger(float x, float y, TouchPhase phase)
-    {
-        Engine.Touches.Add(new Touch { fingerId = 0, position = new Vector2(x, y), phase = phase });
-        Engine.Frame();
-        Engine.Touches.Clear();
-    }
+    static void Finger(float x, float y, TouchPhase phase) { Commands.Feed(new Vector2(x, y), Vector2.zero, phase); }
 
     // A finger that slides off and lifts in one frame, or lifts while paused, lets go.
     [Fact]
