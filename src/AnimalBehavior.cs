@@ -92,16 +92,16 @@ public class AnimalBehavior : MonoBehaviour {
 		
 		
 		// Speeds are matched by clip name, so renamed clips keep their default speed.
-		foreach( AnimationState state in GetComponent<Animation>()) 
+		foreach( AnimationState clipState in GetComponent<Animation>()) 
 		{
-			if( state.name == "DeerWalk") {
-				state.speed = 1.5f;
+			if( clipState.name == "DeerWalk") {
+				clipState.speed = 1.5f;
 			}
-			if( state.name == "DeerLook") {
-				state.speed = 2f;
+			if( clipState.name == "DeerLook") {
+				clipState.speed = 2f;
 			}
-			if( state.name == "DeerSprint") {
-				state.speed = 2f;
+			if( clipState.name == "DeerSprint") {
+				clipState.speed = 2f;
 			}
 		}
 		
@@ -498,7 +498,7 @@ public class AnimalBehavior : MonoBehaviour {
 			// 10 seconds later.
 			myHead.enabled = false;
 			myBody.enabled = false;
-			Destroy( gameObject, (float)Random.Range(7,11));
+			Destroy( gameObject, Random.Range(7,11));
 			
 		}
 		
