@@ -47,7 +47,7 @@ public class MainMenuScript : MonoBehaviour
   private bool gunSelect;
   private bool sound;
   private int gunIndex;
-  private float temp;
+  private float xpPoints;
   private long currentClickTime;
   public float MiliSeconfToWait = 5000;
   /// <summary>
@@ -95,7 +95,7 @@ public class MainMenuScript : MonoBehaviour
     print(currentClickTime);
     // XP is total unlocked levels over 27, giving 0..1 for the fill bar; for example 5 + 4 + 0 = 9
     // levels gives 9 / 27 ≈ 0.33.
-    temp = (DataSaving.forestLevelData + DataSaving.amazonLevelData + DataSaving.snowLevelData) / 27f;
+    xpPoints = (DataSaving.forestLevelData + DataSaving.amazonLevelData + DataSaving.snowLevelData) / 27f;
     if (!CanPlayFreeKillsActivate())
     {
       freeKillsButton.interactable = false;
@@ -103,8 +103,8 @@ public class MainMenuScript : MonoBehaviour
   }
   void Start()
 	{
-    PlayerPrefs.SetFloat("XP_Points", temp);
-    print("XP Points" + temp + " " + PlayerPrefs.GetInt("RankProperties" + 2 + " "));
+    PlayerPrefs.SetFloat("XP_Points", xpPoints);
+    print("XP Points" + xpPoints + " " + PlayerPrefs.GetInt("RankProperties" + 2 + " "));
     xpPointsImage.fillAmount = PlayerPrefs.GetFloat("XP_Points");
 
       if (LevelPanel != null)
@@ -189,7 +189,7 @@ public class MainMenuScript : MonoBehaviour
     objectives[9] = "HUNT DOWN 10 DEER WITHIN 4 MUNITES WITH TORSO SHOTS";
     for (int i = 0; i < objectives.Length; i++)
     {
-      PlayerPrefs.SetString("MissionObjective" + i + string.Empty, objectives[i]);
+      PlayerPrefs.SetString("MissionObjective" + i, objectives[i]);
     }
     PlayerPrefs.SetInt("heyzapads2", 1);
     // normal variables
@@ -246,8 +246,8 @@ public class MainMenuScript : MonoBehaviour
     }
     // Remaining time is the cooldown minus elapsed milliseconds; DateTime ticks are 100 ns, so
     // they are divided by TicksPerMillisecond.
-    long currentClickTime = System.DateTime.Now.Ticks - this.currentClickTime;
-    long miliSec = currentClickTime / TimeSpan.TicksPerMillisecond;
+    long elapsedTicks = System.DateTime.Now.Ticks - currentClickTime;
+    long miliSec = elapsedTicks / TimeSpan.TicksPerMillisecond;
     float secToWait = (mywait - miliSec) / 1000; // conver into sec.
     print("mili sec to wait " + mywait);
     string timeToWait = string.Empty;
@@ -268,8 +268,7 @@ public class MainMenuScript : MonoBehaviour
     GameObject.Find("FreeKills").SetActive(false);
     timeText.enabled = false;
     // Starting free play restarts the cooldown from now and resets the head-shot count.
-    ulong currentClickTime = (ulong)System.DateTime.Now.Ticks;
-    PlayerPrefs.SetString("SaveTime", currentClickTime.ToString());
+    PlayerPrefs.SetString("SaveTime", System.DateTime.Now.Ticks.ToString());
     PlayerPrefs.SetInt("HeadShots", 0);
     GetComponent<AudioSource>().PlayOneShot(clickFX);
   }
@@ -383,9 +382,9 @@ public class MainMenuScript : MonoBehaviour
   private bool CanPlayFreeKillsActivate()
 	{
     
-    long currentClickTime = System.DateTime.Now.Ticks - this.currentClickTime;
+    long elapsedTicks = System.DateTime.Now.Ticks - currentClickTime;
 
-    long miliSec = currentClickTime / TimeSpan.TicksPerMillisecond;
+    long miliSec = elapsedTicks / TimeSpan.TicksPerMillisecond;
     float secToWait = (mywait - miliSec) / 1000; // conver into sec.
     if (secToWait <= 0)
     {
