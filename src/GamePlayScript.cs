@@ -124,7 +124,7 @@ public class GamePlayScript : MonoBehaviour
             maxMunitsTime = 3;
             timerStart = false;
 
-            guidePanel.GetComponentInChildren<Text>().text = PlayerPrefs.GetString("MissionObjective" + DataSaving.LevelBtnIndex + string.Empty);
+            guidePanel.GetComponentInChildren<Text>().text = PlayerPrefs.GetString("MissionObjective" + DataSaving.LevelBtnIndex);
         }
         else
         {
@@ -132,7 +132,7 @@ public class GamePlayScript : MonoBehaviour
                 maxTimeSpawn = 3;
                 maxMunitsTime = 1;
                 timerStart = false;
-                guidePanel.GetComponentInChildren<Text>().text = PlayerPrefs.GetString("MissionObjective" + DataSaving.LevelBtnIndex + string.Empty);
+                guidePanel.GetComponentInChildren<Text>().text = PlayerPrefs.GetString("MissionObjective" + DataSaving.LevelBtnIndex);
 
         }
         
@@ -402,8 +402,8 @@ public class GamePlayScript : MonoBehaviour
 
                 // One reroll is taken if both picks land on the same point. The two can still
                 // coincide after that.
-                int tempVal = UnityEngine.Random.Range(0, DeerSpawnPoints.Length);
-                if (RandomVal == tempVal)
+                int decoyPoint = UnityEngine.Random.Range(0, DeerSpawnPoints.Length);
+                if (RandomVal == decoyPoint)
                 {
                     RandomVal = UnityEngine.Random.Range(0, DeerSpawnPoints.Length);
                 }
@@ -412,7 +412,7 @@ public class GamePlayScript : MonoBehaviour
                 go.GetComponent<AnimalBehavior>().thisIsTarget = true;
                 go.GetComponent<NavMeshAgent>().enabled = true;
 
-                GameObject go1 = Instantiate(obsticles, DeerSpawnPoints[tempVal].position, DeerSpawnPoints[tempVal].rotation) as GameObject;
+                GameObject go1 = Instantiate(obsticles, DeerSpawnPoints[decoyPoint].position, DeerSpawnPoints[decoyPoint].rotation) as GameObject;
                 go1.GetComponent<AnimalBehavior>().thisIsTarget = false;
                 go1.GetComponent<NavMeshAgent>().enabled = true;
 
@@ -487,7 +487,7 @@ public class GamePlayScript : MonoBehaviour
                     isHurryShow = true;
                 }
 
-                timerImagetext.text = ("0 " + "." + Mathf.RoundToInt(scondsTime)).ToString();
+                timerImagetext.text = "0 ." + Mathf.RoundToInt(scondsTime);
                 if (scondsTime <= 10)
                 {
                     timerImagetext.GetComponent<Animator>().enabled = true;
@@ -496,7 +496,7 @@ public class GamePlayScript : MonoBehaviour
                 }
             }
             else
-                timerImagetext.text = (maxMunitsTime + " " + "." + Mathf.RoundToInt(scondsTime)).ToString();
+                timerImagetext.text = maxMunitsTime + " ." + Mathf.RoundToInt(scondsTime);
             // Each time the seconds run out, a minute is consumed and the seconds reset to 59. The
             // end only fires when the clock runs out with no minutes left. For example, 1 minute
             // shows "1 .59" down to "1 .0", then "0 .59" down to the end.
@@ -636,8 +636,6 @@ public class GamePlayScript : MonoBehaviour
         Time.fixedDeltaTime = 0.02f * Time.timeScale;
         Time.maximumDeltaTime = Time.timeScale * initialMaxDeltaTime;
         levelClear = false;
-
-        DataSaving.LevelBtnIndex = DataSaving.LevelBtnIndex;
 
         SceneManager.LoadScene(2);
         GetComponent<AudioSource>().PlayOneShot(clickFX);

@@ -37,7 +37,7 @@ public class LoadingScreenScript : MonoBehaviour
         // key, for example "MissionObjective3".
         if (store == false && isBackToMenu == false && !DataSaving.isFreeKills)
         {
-            objectivesText.GetComponentInChildren<Text>().text = PlayerPrefs.GetString("MissionObjective" + DataSaving.LevelBtnIndex + string.Empty);
+            objectivesText.GetComponentInChildren<Text>().text = PlayerPrefs.GetString("MissionObjective" + DataSaving.LevelBtnIndex);
         }
         else if(DataSaving.isFreeKills)
         {
