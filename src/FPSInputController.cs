@@ -80,12 +80,12 @@ if(steadyAim) {
 		steadyAimValue+=0.025f;
 		if(steadyAimValue>=100f) steadyAimValue=100f;
 	}
-foreach (Touch touches in Input.touches) { 
-	if (touches.phase == TouchPhase.Began) { 
+foreach (Touch touch in Input.touches) { 
+	if (touch.phase == TouchPhase.Began) { 
 		
 	 // Touch positions start at the bottom-left but GUI rects start at the top-left, so y is
 	 // flipped before the hit test.
-	 if(steadyAimRect.Contains(new Vector2(touches.position.x,Screen.height - touches.position.y))) {
+	 if(steadyAimRect.Contains(new Vector2(touch.position.x,Screen.height - touch.position.y))) {
 	 if(!steadyAim) {
 	 		steadyAim=true;
 	 			} else {
@@ -104,7 +104,7 @@ foreach (Touch touches in Input.touches) {
 		if( (touchMoveRight.OnTouchPress() &&  !touchMoveLeft.OnTouchPress())  || (!touchMoveRight.OnTouchPress() &&  touchMoveLeft.OnTouchPress()) ||  Input.GetKey(KeyCode.B) || Input.GetKey(KeyCode.N )) {
 				if(!Gun.ZoomON) {
 				
-				bool leftC=false; bool rightC=false;
+				bool leftBlocked=false; bool rightBlocked=false;
 				
 				
 				// Once 10 units from the start point, the side the player has moved toward is
@@ -113,15 +113,15 @@ foreach (Touch touches in Input.touches) {
 
 
 				float ang=Vector3.Angle(transform.position-initialTransform.position,initialTransform.right);
-					if(ang>=0f && ang <=90f || ang>=270f && ang <=360f) rightC=true; else leftC=true;
+					if(ang>=0f && ang <=90f || ang>=270f && ang <=360f) rightBlocked=true; else leftBlocked=true;
 				
 				}	
 				
-				 if((touchMoveLeft.OnTouchPress() || Input.GetKey(KeyCode.B)) && !leftC) { //left
+				 if((touchMoveLeft.OnTouchPress() || Input.GetKey(KeyCode.B)) && !leftBlocked) { //left
 						FPSmotor.Move(new Vector3(-1.0f,0,0.0f));
 						if(!audio.isPlaying) audio.Play();
 						
-				 } else if((touchMoveRight.OnTouchPress() || Input.GetKey(KeyCode.N)) && !rightC) { //right
+				 } else if((touchMoveRight.OnTouchPress() || Input.GetKey(KeyCode.N)) && !rightBlocked) { //right
 						FPSmotor.Move(new Vector3(1.0f,0,0.0f));
 						if(!audio.isPlaying) audio.Play();
 				 } else {

@@ -114,8 +114,8 @@ public class SniperBulletACam : MonoBehaviour {
             {
                 GetComponent<AudioSource>().PlayOneShot(hitFX);
                 targetHit = true;
-                GameObject field = (GameObject)Instantiate(bloodEffect, transform.root.position, transform.root.rotation);
-                field.transform.parent = target.transform;
+                GameObject blood = (GameObject)Instantiate(bloodEffect, transform.root.position, transform.root.rotation);
+                blood.transform.parent = target.transform;
                 string shotType;
                 if (target.collider.tag == "Head")
                     shotType = "Head Shot";
@@ -133,14 +133,14 @@ public class SniperBulletACam : MonoBehaviour {
                 FPSMain.enabled = true;
                 gunView.enabled = true;
                 Destroy(myCam, 2f);
-                GameObject[] animal = GameObject.FindGameObjectsWithTag("Animal");
-                for (int i = 0; i < animal.Length; i++)
+                GameObject[] animals = GameObject.FindGameObjectsWithTag("Animal");
+                for (int i = 0; i < animals.Length; i++)
                 {
-                    animal[i].GetComponent<AnimalBehavior>().stopped = true;
+                    animals[i].GetComponent<AnimalBehavior>().stopped = true;
                 }
                 
                 Destroy(gameObject.transform.root.gameObject, 2f);
-                Destroy(field,2f);
+                Destroy(blood,2f);
                 // The result is decided after 1.5 s only when no targets remain in a non-free-play
                 // level.
                 if (GamePlayScript.targetNumber <= 0 && !DataSaving.isFreeKills)
