@@ -9,11 +9,11 @@ public class LoadLevelAsync : MonoBehaviour {
         StartCoroutine(LoadLevel(index));
     }
 
-    private IEnumerator LoadLevel(int thisindex)
+    private IEnumerator LoadLevel(int index)
     {
         // LoadSceneAsync replaces every open scene once loading ends, since no additive mode is
         // passed.
-        AsyncOperation LevelLoading = SceneManager.LoadSceneAsync(thisindex);
+        SceneManager.LoadSceneAsync(index);
         yield return null;
         
     }

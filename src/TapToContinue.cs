@@ -5,7 +5,7 @@ public class TapToContinue : MonoBehaviour {
 	public Texture2D tapBG;
 	public Text TapContinue;
 	public AudioClip click;
-	float val;
+	float alpha;
 	bool positive;
 	// Use this for initialization
 	void Start () {
@@ -13,7 +13,7 @@ public class TapToContinue : MonoBehaviour {
 		AudioListener.volume = 0;
 		else
 		AudioListener.volume = 1;
-		val = 1;
+		alpha = 1;
 		positive = false;
 	}
 	
@@ -27,14 +27,14 @@ public class TapToContinue : MonoBehaviour {
 		// Alpha eases toward 1.2 or -0.2, past the 1 and 0 limits, so each threshold is crossed
 		// and the fade flips direction.
 		if (positive) {
-			val = Mathf.Lerp (val, 1.2f, 0.02f);
-			if (val >= 1)
+			alpha = Mathf.Lerp (alpha, 1.2f, 0.02f);
+			if (alpha >= 1)
 				positive = false;
 		} else {
-			val = Mathf.Lerp (val, -0.2f, 0.02f);
-			if (val <= 0)
+			alpha = Mathf.Lerp (alpha, -0.2f, 0.02f);
+			if (alpha <= 0)
 				positive = true;
 		}
-		TapContinue.color = new Color (0, 0, 0, val);
+		TapContinue.color = new Color (0, 0, 0, alpha);
 	}
 }

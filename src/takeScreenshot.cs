@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class takeScreenshot : MonoBehaviour
 {
-    private int i = 0;
+    private int shotNumber = 0;
     // Start is called before the first frame update
     void Start()
     {
@@ -16,9 +16,9 @@ public class takeScreenshot : MonoBehaviour
         // at four times the screen resolution.
         if (Input.GetKey(KeyCode.F))
         {
-            i++;
-            ScreenCapture.CaptureScreenshot("ScreenshotNew" + i + ".png", 4);
-            print("Screen = " + i);
+            shotNumber++;
+            ScreenCapture.CaptureScreenshot("ScreenshotNew" + shotNumber + ".png", 4);
+            print("Screen = " + shotNumber);
         }
     }
 }
