@@ -173,7 +173,7 @@ public class HeliController : MonoBehaviour
             // top, so y is flipped before testing the rects.
             Vector2 touchPos = new Vector2(touch.position.x, Screen.height - touch.position.y);
 
-            if (touch.phase == TouchPhase.Began && !Pause.p)
+            if (touch.phase == TouchPhase.Began && !Pause.paused)
             {
                 // Climb and descend are exclusive: taking one releases the other, and each needs
                 // fly so the rotor must be at full speed first.
@@ -207,7 +207,7 @@ public class HeliController : MonoBehaviour
                 }
             }
 
-            if ((touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved) && !Pause.p)
+            if ((touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved) && !Pause.paused)
             {
                 //climb while held
                 if (RectForward.Contains(touchPos) && forwardFID == touch.fingerId)
@@ -376,7 +376,7 @@ public class HeliController : MonoBehaviour
         // The speed is drawn even while paused.
         GUI.Label(new Rect(Screen.width * 0.35f, Screen.height * 0.375f, Screen.width * 0.3f, Screen.width * 0.3f), currentSpeed + string.Empty);
 
-        if (!Pause.p)
+        if (!Pause.paused)
         {
             GUI.DrawTexture(RectForward, Forward);
             GUI.DrawTexture(RectBack, Back);

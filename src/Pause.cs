@@ -7,7 +7,7 @@ using UnityEngine;
 public class Pause : MonoBehaviour
 {
 
-	public static bool p;
+	public static bool paused;
 	public static bool Gameover;
 	public static bool MissionComplete;
 	public GameObject TopBar;
@@ -22,7 +22,7 @@ public class Pause : MonoBehaviour
 	
 	// Use this for initialization
 	void Start () {
-		p = false;
+		paused = false;
 		Gameover = false;
 		MissionComplete = false;
 	}
@@ -32,9 +32,9 @@ public class Pause : MonoBehaviour
      
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
-			if(p)
+			if(paused)
 			{unpause ();}
-			else if (!p)
+			else if (!paused)
 			{pause();}
 		}
 	}
@@ -48,7 +48,7 @@ public class Pause : MonoBehaviour
 		{
 			// A time scale of 0 freezes physics and animation; unpause has to restore it to 1.
 			Time.timeScale = 0;
-            p = true;
+            paused = true;
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem>().enabled = false;
 			AudioListener.pause = true;
 			PauseMenu.SetActive(true);
@@ -65,7 +65,7 @@ public class Pause : MonoBehaviour
 			Time.timeScale = 1;
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem>().enabled = true;
 			AudioListener.pause = false;
-			p = false;
+			paused = false;
             PauseMenu.SetActive(false);
 			
 			TopBar.SetActive(true);       
@@ -119,8 +119,8 @@ public class Pause : MonoBehaviour
 			TopBar.SetActive(false);
 			GameOverDialog.SetActive(true);
 			Gameover = true;
-			// p is set so that Escape does not reopen the pause menu over the end dialog.
-			p=true;
+			// paused is set so that Escape does not reopen the pause menu over the end dialog.
+			paused=true;
 
 
 		}
@@ -131,7 +131,7 @@ public class Pause : MonoBehaviour
 		TopBar.SetActive(false);
 		MissionCompdialog.SetActive(true);
 		MissionComplete = true;
-		p=true;
+		paused=true;
 		
 	}
 }
