@@ -80,7 +80,7 @@ public class HuntTests
         Assert.Null(Popup());
     }
 
-    // Issue #6: level 1 cleared, Next chains into level 2, cleared, Next: the menu opens level 3.
+    // Level 1 cleared, Next chains into level 2, cleared, Next: the menu opens level 3.
     [Fact]
     public void J9_ClearingTwoChainedLevelsUnlocksTheThirdInTheMenu()
     {
